@@ -37,9 +37,7 @@ public class LoadingManager : MonoBehaviour
 			}
 			if(progressValue)
 				progressValue.text = (asyncOp.progress*100f).ToString ("N2");
-			// Yielding the operation resumes only when loading is complete, so this loop usually
-			// updates the display once.
-			yield return asyncOp;
+			yield return null;
 			
 		}
 

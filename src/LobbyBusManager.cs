@@ -327,10 +327,10 @@ public class LobbyBusManager : MonoBehaviour {
 	
 	public void UpdateUnlockedTeloletLabel()
 	{
-		// Starts at 1 and loops from index 1, adding each musical horn whose saved flag is set, so
-		// the label reads like 3/8.
-		int unlockedTelolet = 1;
-		for (int i = 1; i<teloletsCount; i++)
+		// Starts at 2 to count the free musical horns 0 and 1, adding each later one whose saved
+		// flag is set, so the label reads like 3/8.
+		int unlockedTelolet = 2;
+		for (int i = 2; i<teloletsCount; i++)
 		{
 			if (EasySaveManager.IsTeloletUnlocked(i))
 				unlockedTelolet++;
@@ -592,7 +592,7 @@ public class LobbyBusManager : MonoBehaviour {
 			}
 			else if(v == it2)
 			{
-				Debug.Log("Telolet 1: " + v);
+				Debug.Log("Telolet 2: " + v);
 				teloletIndex2.transform.position = p.transform.position;
 				teloletIndex2.transform.SetParent(p.transform, true);
 			}
