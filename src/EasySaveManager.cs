@@ -18,13 +18,40 @@ public static class EasySaveManager
     public static int FRONT_BUMPER { get { return Get("fBumper", -1); } }
     public static int REAR_BUMPER { get { return Get("rBumper", -1); } }
 
-    public static bool IsLiveryUnlocked(int i) { return Get("livery-" + i, false); }
-    public static bool IsVelgUnlocked(int i) { return Get("velg-" + i, false); }
-    public static bool IsKlaksonUnlocked(int i) { return Get("klakson-" + i, false); }
-    public static bool IsTeloletUnlocked(int i) { return Get("telolet-" + i, false); }
-    public static bool IsFBumperUnlocked(int i) { return Get("fBumper-" + i, false); }
-    public static bool IsRBumperUnlocked(int i) { return Get("rBumper-" + i, false); }
-    public static bool IsStroboUnlocked(int i) { return Get("strobo-" + i, false); }
+    public static bool IsLiveryUnlocked(int i)
+    {
+        return Get("livery-" + i, false);
+    }
+
+    public static bool IsVelgUnlocked(int i)
+    {
+        return Get("velg-" + i, false);
+    }
+
+    public static bool IsKlaksonUnlocked(int i)
+    {
+        return Get("klakson-" + i, false);
+    }
+
+    public static bool IsTeloletUnlocked(int i)
+    {
+        return Get("telolet-" + i, false);
+    }
+
+    public static bool IsFBumperUnlocked(int i)
+    {
+        return Get("fBumper-" + i, false);
+    }
+
+    public static bool IsRBumperUnlocked(int i)
+    {
+        return Get("rBumper-" + i, false);
+    }
+
+    public static bool IsStroboUnlocked(int i)
+    {
+        return Get("strobo-" + i, false);
+    }
 
     public static bool SDD_Unlocked { get { return Get("sddunlocked", false); } }
     public static bool SHD_Upgraded { get { return Get("shdupgraded", false); } }

@@ -95,13 +95,25 @@ namespace GooglePlayGames.BasicApi
     {
         public class Builder
         {
-            public Builder RequestServerAuthCode(bool forceRefresh) { return this; }
+            public Builder RequestServerAuthCode(bool forceRefresh)
+            {
+                return this;
+            }
 
-            public Builder RequestEmail() { return this; }
+            public Builder RequestEmail()
+            {
+                return this;
+            }
 
-            public Builder RequestIdToken() { return this; }
+            public Builder RequestIdToken()
+            {
+                return this;
+            }
 
-            public PlayGamesClientConfiguration Build() { return new PlayGamesClientConfiguration(); }
+            public PlayGamesClientConfiguration Build()
+            {
+                return new PlayGamesClientConfiguration();
+            }
         }
     }
 }

@@ -91,13 +91,25 @@ namespace UnityEngine
             return v == null ? defaultValue : v.GetValue<string>();
         }
 
-        public static void SetInt(string key, int value) { SaveFile.Set(file, key, value); }
+        public static void SetInt(string key, int value)
+        {
+            SaveFile.Set(file, key, value);
+        }
 
-        public static void SetString(string key, string value) { SaveFile.Set(file, key, value); }
+        public static void SetString(string key, string value)
+        {
+            SaveFile.Set(file, key, value);
+        }
 
-        public static bool HasKey(string key) { return SaveFile.Read(file).ContainsKey(key); }
+        public static bool HasKey(string key)
+        {
+            return SaveFile.Read(file).ContainsKey(key);
+        }
 
-        public static void DeleteKey(string key) { SaveFile.Delete(file, key); }
+        public static void DeleteKey(string key)
+        {
+            SaveFile.Delete(file, key);
+        }
     }
 
     public class TextAsset : Object

@@ -18,7 +18,7 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         bool active = true;
 
-        public GameObject(string name = "New Game Object")
+        public GameObject(string name)
         {
             this.name = name;
             Attach(new Transform());
@@ -26,8 +26,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get { return (Transform)components[0]; } }
-
-        public GameObject gameObject { get { return this; } }
 
         public bool activeSelf { get { return active; } internal set { active = value; } }
 
@@ -107,11 +105,7 @@ namespace UnityEngine
         }
     }
 
-    public class Behaviour : Component
-    {
-    }
-
-    public class MonoBehaviour : Behaviour
+    public class MonoBehaviour : Component
     {
         bool awoken, started;
         internal readonly List<Coroutine> coroutines = new List<Coroutine>();
@@ -189,15 +183,11 @@ namespace UnityEngine
         }
     }
 
-    public class YieldInstruction
+    public sealed class WaitForEndOfFrame
     {
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction
-    {
-    }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
 

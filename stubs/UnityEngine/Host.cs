@@ -1,8 +1,9 @@
 /*
  * The stand-in's own frame loop, in place of the Unity player that hosts the scripts (not a Unity
  * call). Each frame runs the pending Starts, advances Time.time by a fixed step, then steps the
- * scene loads and the coroutines. Scenes are the host's data: the program registers a builder per
- * scene name, and when a load completes the builder fills an inactive root that is then activated.
+ * scene loads and the coroutines that were running when the frame began. Scenes are the host's
+ * data: the program registers a builder per scene name, and when a load completes the builder
+ * fills an inactive root that is then activated.
  */
 using System;
 using System.Collections.Generic;
@@ -23,6 +24,8 @@ namespace UnityEngine
 
         public static void Frame()
         {
+            var running = objects.ToList().SelectMany(g => g.components.OfType<MonoBehaviour>())
+                .SelectMany(mb => mb.coroutines.Select(c => new KeyValuePair<MonoBehaviour, Coroutine>(mb, c))).ToList();
             foreach (MonoBehaviour mb in starts.ToList())
             {
                 starts.Remove(mb);
@@ -37,12 +40,9 @@ namespace UnityEngine
                 Build(load.Key);
                 load.Value.isDone = true;
             }
-            foreach (MonoBehaviour mb in objects.ToList().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList())
+            foreach (var c in running)
             {
-                foreach (Coroutine c in mb.coroutines.ToList())
-                {
-                    if (mb.coroutines.Contains(c) && !c.Step()) mb.coroutines.Remove(c);
-                }
+                if (c.Key.coroutines.Contains(c.Value) && !c.Value.Step()) c.Key.coroutines.Remove(c.Value);
             }
         }
 

@@ -11,12 +11,6 @@ namespace UnityEngine
     {
         public float x, y;
 
-        public Vector2(float x, float y)
-        {
-            this.x = x;
-            this.y = y;
-        }
-
         public override string ToString()
         {
             return string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2})", x, y);
@@ -36,9 +30,15 @@ namespace UnityEngine
             this.z = z;
         }
 
-        public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
+        public static Vector3 operator +(Vector3 a, Vector3 b)
+        {
+            return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
+        }
 
-        public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
+        public static Vector3 operator -(Vector3 a, Vector3 b)
+        {
+            return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
+        }
 
         public override string ToString()
         {
@@ -60,9 +60,15 @@ namespace UnityEngine
             this.w = w;
         }
 
-        static Num.Quaternion ToNum(Quaternion q) { return new Num.Quaternion(q.x, q.y, q.z, q.w); }
+        static Num.Quaternion ToNum(Quaternion q)
+        {
+            return new Num.Quaternion(q.x, q.y, q.z, q.w);
+        }
 
-        static Quaternion FromNum(Num.Quaternion q) { return new Quaternion(q.X, q.Y, q.Z, q.W); }
+        static Quaternion FromNum(Num.Quaternion q)
+        {
+            return new Quaternion(q.X, q.Y, q.Z, q.W);
+        }
 
         /// <summary>
         /// Rotation by the given angles in degrees about z, then x, then y, as in Unity.
@@ -73,9 +79,15 @@ namespace UnityEngine
             return FromNum(Num.Quaternion.CreateFromYawPitchRoll(y * rad, x * rad, z * rad));
         }
 
-        public static Quaternion Inverse(Quaternion q) { return FromNum(Num.Quaternion.Inverse(ToNum(q))); }
+        public static Quaternion Inverse(Quaternion q)
+        {
+            return FromNum(Num.Quaternion.Inverse(ToNum(q)));
+        }
 
-        public static Quaternion operator *(Quaternion a, Quaternion b) { return FromNum(ToNum(a) * ToNum(b)); }
+        public static Quaternion operator *(Quaternion a, Quaternion b)
+        {
+            return FromNum(ToNum(a) * ToNum(b));
+        }
 
         public static Vector3 operator *(Quaternion q, Vector3 v)
         {

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class AsyncOperation : YieldInstruction
+    public class AsyncOperation
     {
         public float progress { get; internal set; }
 
@@ -25,7 +25,6 @@ namespace UnityEngine.SceneManagement
 
     public struct Scene
     {
-        public string name;
         public bool isLoaded;
     }
 
@@ -56,7 +55,7 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetSceneByName(string name)
         {
-            return new Scene { name = name, isLoaded = Host.loaded.ContainsKey(name) };
+            return new Scene { isLoaded = Host.loaded.ContainsKey(name) };
         }
     }
 }

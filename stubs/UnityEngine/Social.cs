@@ -13,13 +13,25 @@ namespace UnityEngine
 
         public static ILocalUser localUser { get { return Active.localUser; } }
 
-        public static void ReportScore(long score, string board, Action<bool> callback) { Active.ReportScore(score, board, callback); }
+        public static void ReportScore(long score, string board, Action<bool> callback)
+        {
+            Active.ReportScore(score, board, callback);
+        }
 
-        public static void ReportProgress(string achievementID, double progress, Action<bool> callback) { Active.ReportProgress(achievementID, progress, callback); }
+        public static void ReportProgress(string achievementID, double progress, Action<bool> callback)
+        {
+            Active.ReportProgress(achievementID, progress, callback);
+        }
 
-        public static void ShowAchievementsUI() { Active.ShowAchievementsUI(); }
+        public static void ShowAchievementsUI()
+        {
+            Active.ShowAchievementsUI();
+        }
 
-        public static void ShowLeaderboardUI() { Active.ShowLeaderboardUI(); }
+        public static void ShowLeaderboardUI()
+        {
+            Active.ShowLeaderboardUI();
+        }
     }
 }
 

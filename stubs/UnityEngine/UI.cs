@@ -12,7 +12,10 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
 
-        public void AddListener(UnityAction call) { listeners.Add(call); }
+        public void AddListener(UnityAction call)
+        {
+            listeners.Add(call);
+        }
 
         public void Invoke()
         {
