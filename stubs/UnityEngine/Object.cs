@@ -1,7 +1,7 @@
 /*
  * Stands in for the Unity engine's Object: a name, Unity's null test (a destroyed object counts as
  * null), Instantiate, which clones a GameObject with its children and components and points the
- * clone's references at its own parts, and Destroy. No rendering: objects only hold their values.
+ * clone's references at its own parts, and DestroyImmediate. No rendering: objects only hold their values.
  */
 using System;
 using System.Collections.Generic;
@@ -84,11 +84,6 @@ namespace UnityEngine
                 Copy(child.gameObject, go.transform, map);
             }
             return go;
-        }
-
-        public static void Destroy(Object obj)
-        {
-            DestroyImmediate(obj);
         }
 
         public static void DestroyImmediate(Object obj)
