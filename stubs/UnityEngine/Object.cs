@@ -1,7 +1,8 @@
 /*
  * Stands in for the Unity engine's Object: a name, Unity's null test (a destroyed object counts as
  * null), Instantiate, which clones a GameObject with its children and components and points the
- * clone's references at its own parts, and DestroyImmediate. No rendering: objects only hold their values.
+ * clone's references at its own parts, and DestroyImmediate. No rendering: objects only hold
+ * their values.
  */
 using System;
 using System.Collections.Generic;
