@@ -1,9 +1,9 @@
 /*
  * Drives the bus customisation lobby. On enable it applies the saved livery and accessories, picks
- * the deck body, then spawns one button per item in each category. Clicking a button calls the
- * matching Choose method, which previews the item on the model and saves it only if it is free or
- * unlocked; otherwise it shows that category's buy panel. The click handler then records the item
- * in activeItemID. Buy methods spend money, save the unlock flag under a per-item key, clear the
+ * the deck body, then, the first time, spawns one button per item in each category. Clicking a
+ * button calls the matching Choose method, which previews the item on the model and saves it only
+ * if it is free or unlocked; otherwise it shows that category's buy panel. The click handler then
+ * records the item in activeItemID. Buy methods spend money, save the unlock flag under a per-item key, clear the
  * button's lock and re-run Choose with activeItemID, so a purchase always applies to the last
  * clicked item. Static properties expose per-item unlock flags through the single live instance.
  */
@@ -238,8 +238,8 @@ public class LobbyBusManager : MonoBehaviour {
 	/// <summary>
 	/// The saved livery goes through ChooseLivery, which re-saves it and sets the livery buy panel.
 	/// Double-deck is shown only when it is both selected and unlocked; otherwise single-deck is
-	/// forced, which also writes IsSDD as false. The Populate calls run last, and each spawns and
-	/// appends a fresh set of buttons to its list.
+	/// forced, which also writes IsSDD as false. The Populate calls run last, on the first enable
+	/// only, and each spawns and appends a set of buttons to its list.
 	/// </summary>
 	void OnEnable()
 	{
@@ -251,6 +251,8 @@ public class LobbyBusManager : MonoBehaviour {
 		else
 			SetSDD(false);
 		
+		if (liveryBtns.Count > 0)
+			return;
 		PopulateLivery();
 		PopulateVelg();
 		PopulateKlakson();

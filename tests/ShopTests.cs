@@ -37,6 +37,9 @@ public class ShopTests : GameTest
         Assert.NotSame(shop.liveryBtns[1].lockGO, shop.liveryBtns[2].lockGO);
         Assert.Same(shop.liveryBtns[2].outlineElement.transform, shop.liveryOutline.parent);
         Assert.Same(shop.stroboBtns[2].outlineElement.transform, shop.stroboOutline.parent);
+        shop.gameObject.SetActive(false);
+        shop.gameObject.SetActive(true);
+        Assert.Equal(Scenes.items, shop.liveryBtns.Count);
     }
 
     [Fact]

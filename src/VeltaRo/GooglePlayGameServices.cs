@@ -190,12 +190,14 @@ namespace VeltaRo
 		{
 			if(LoggedIn)
 			{
+				onLoggedIn -= ShowAchievements;
 				Social.ShowAchievementsUI();
 			}
 			else
 			{
-				// Queues this method on onLoggedIn so it runs again after a successful sign-in and
-				// then opens the UI.
+				// Queues this method once on onLoggedIn so it runs again after a successful sign-in,
+				// then takes itself off and opens the UI.
+				onLoggedIn -= ShowAchievements;
 				onLoggedIn += ShowAchievements;
 				SignIn();
 			}
@@ -205,10 +207,12 @@ namespace VeltaRo
 		{
 			if(LoggedIn)
 			{
+				onLoggedIn -= ShowLeaderboard;
 				Social.ShowLeaderboardUI();
 			}
 			else
 			{
+				onLoggedIn -= ShowLeaderboard;
 				onLoggedIn += ShowLeaderboard;
 				SignIn();
 			}
