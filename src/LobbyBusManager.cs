@@ -3,9 +3,10 @@
  * the deck body, then, the first time, spawns one button per item in each category. Clicking a
  * button calls the matching Choose method, which previews the item on the model and saves it only
  * if it is free or unlocked; otherwise it shows that category's buy panel. The click handler then
- * records the item in activeItemID. Buy methods spend money, save the unlock flag under a per-item key, clear the
- * button's lock and re-run Choose with activeItemID, so a purchase always applies to the last
- * clicked item. Static properties expose per-item unlock flags through the single live instance.
+ * records the item in activeItemID. Buy methods spend money, save the unlock flag under a per-item
+ * key, clear the button's lock and re-run Choose with activeItemID, so a purchase always applies
+ * to the last clicked item. Static properties expose per-item unlock flags through the single live
+ * instance.
  */
 using System.Collections.Generic;
 using UnityEngine;
