@@ -97,8 +97,8 @@ public class LobbyManager : MonoBehaviour
     /// </summary>
     public void SelectSteerMethod(int index)
     {
-        RCC_Settings.Instance.useSteeringWheelForSteering = index == 1 ? true : false;
-        RCC_Settings.Instance.useAccelerometerForSteering = index == 2 ? true : false;
+        RCC_Settings.Instance.useSteeringWheelForSteering = index == 1;
+        RCC_Settings.Instance.useAccelerometerForSteering = index == 2;
 
         AudioController.Play("Button_OK");
 
