@@ -963,7 +963,7 @@ public class LobbyBusManager : MonoBehaviour {
 	#region Strobo
 	private void PopulateStrobo()
 	{
-		int il = EasySaveManager.USED_STROBO;
+		int usedStrobo = EasySaveManager.USED_STROBO;
 		// Starts at -1 for the None button, so strobe n sits at stroboBtns[n + 1].
 		for (int i = -1; i < stroboCount; i++)
 		{
@@ -989,7 +989,7 @@ public class LobbyBusManager : MonoBehaviour {
 				p.lockGO.SetActive(false);
 			}
 
-			if (q == il)
+			if (q == usedStrobo)
 			{
 				p.outlineElement.SetActive();
 			}
