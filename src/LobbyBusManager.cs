@@ -275,7 +275,7 @@ public class LobbyBusManager : MonoBehaviour {
 			int q = i;
 			AccesoryButton p = liveryBtnPrefab.Spawn();
 			p.transform.SetParent(liveryList, false);
-			p.transform.localScale = new Vector3(1, 1, 1);
+			p.transform.localScale = Vector3.one;
 			// The number is one-based with two digits, so index 0 is labelled Livery above 01.
 			p.label.text = "Livery\n" + (i+1).ToString("00");
 			p.outlineElement.outline = liveryOutline;
@@ -434,7 +434,7 @@ public class LobbyBusManager : MonoBehaviour {
 			int q = i;
 			AccesoryButton p = velgBtnPrefab.Spawn();
 			p.transform.SetParent(velgList, false);
-			p.transform.localScale = new Vector3(1, 1, 1);
+			p.transform.localScale = Vector3.one;
 			// velgSprite is indexed with the same id as velgOffset, so it must be at least as
 			// long.
 			p.img.sprite = velgSprite[i];
@@ -505,7 +505,7 @@ public class LobbyBusManager : MonoBehaviour {
 			p.transform.SetParent(klaksonList, false);
 			// N0 formatting of the one-based number gives plain labels such as 1, 2, 3.
 			p.label.text = (i+1).ToString("N0");
-			p.transform.localScale = new Vector3(1, 1, 1);
+			p.transform.localScale = Vector3.one;
 			p.outlineElement.outline = klaksonOutline;
 			p.outlineElement.group = eGroupOutline.KLAKSON;
 			p.outlineElement.id = q;
@@ -574,7 +574,7 @@ public class LobbyBusManager : MonoBehaviour {
 			AccesoryButton p = teloletBtnPrefab.Spawn();
 			p.transform.SetParent(teloletList, false);
 			p.label.text = (i+1).ToString("N0");
-			p.transform.localScale = new Vector3(1, 1, 1);
+			p.transform.localScale = Vector3.one;
 			p.outlineElement.outline = teloletOutline;
 			p.outlineElement.group = eGroupOutline.TELOLET;
 			p.outlineElement.id = v;
@@ -732,7 +732,7 @@ public class LobbyBusManager : MonoBehaviour {
 			int id = i;
 			AccesoryButton ab = bumperPrefab.Spawn();
 			ab.transform.SetParent(fBumperList, false);
-			ab.transform.localScale = new Vector3(1, 1, 1);
+			ab.transform.localScale = Vector3.one;
 			
 			if (i < 0)
 			{
@@ -819,7 +819,7 @@ public class LobbyBusManager : MonoBehaviour {
 			int id = i;
 			AccesoryButton ab = bumperPrefab.Spawn();
 			ab.transform.SetParent(rBumperList, false);
-			ab.transform.localScale = new Vector3(1, 1, 1);
+			ab.transform.localScale = Vector3.one;
 
 			if (i == -1)
 			{
@@ -970,7 +970,7 @@ public class LobbyBusManager : MonoBehaviour {
 			int q = i;
 			AccesoryButton p = stroboBtnPrefab.Spawn();
 			p.transform.SetParent(stroboList, false);
-			p.transform.localScale = new Vector3(1, 1, 1);
+			p.transform.localScale = Vector3.one;
 			if (i == -1)
 			{
 				p.label.text = "None";

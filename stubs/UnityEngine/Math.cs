@@ -22,6 +22,7 @@ namespace UnityEngine
         public float x, y, z;
 
         public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
+        public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 
         public Vector3(float x, float y, float z)
         {
